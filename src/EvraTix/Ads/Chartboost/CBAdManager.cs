@@ -4,6 +4,7 @@ using ChartboostSDK;
 
 namespace EvraTix.Ads.Chartboost
 {
+    using Chartboost = ChartboostSDK.Chartboost;
     /// <summary>
     /// Keeps a stored flag for ad removal and caches interstitials for the shop, main menu, game
     /// over and pause locations once at start.

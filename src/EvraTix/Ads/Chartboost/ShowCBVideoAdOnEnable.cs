@@ -3,6 +3,7 @@ using ChartboostSDK;
 
 namespace EvraTix.Ads.Chartboost
 {
+    using Chartboost = ChartboostSDK.Chartboost;
     public class ShowCBVideoAdOnEnable : MonoBehaviour
     {
         /// <summary>

@@ -1,0 +1,8 @@
+namespace EvraTix.CoverShooter
+{
+    public enum IC_CivilianState
+    {
+        idle,
+        flee
+    }
+}
