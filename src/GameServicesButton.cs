@@ -30,7 +30,13 @@ public class GameServicesButton : MonoBehaviour
                 GPGSManager.Instance.ShowAchievements();
                 break;
             case GSButtonType.Leaderboard:
-                GPGSManager.Instance.ShowLeaderboard("YOUR_LEADERBOARD_ID");
+                GPGSManager.Instance.ShowLeaderboard("LEADERBOARD_ID_PLACEHOLDER");
+                break;
+            case GSButtonType.SignIn:
+                GPGSManager.Instance.SignIn();
+                break;
+            case GSButtonType.SignOut:
+                GPGSManager.Instance.SignOut();
                 break;
         }
     }
