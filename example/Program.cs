@@ -41,7 +41,7 @@ public static class Program
 public static class Scenes
 {
     /// <summary>The current scene's objects, in the order they were made.</summary>
-    public static readonly List<GameObject> Objects = new List<GameObject>();
+    static readonly List<GameObject> Objects = new List<GameObject>();
     static readonly Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
 
     public static void Register()
