@@ -88,38 +88,38 @@ public class MenuInterfaceManager : Singleton<MenuInterfaceManager> {
     /// </summary>
     public void UpdateGunShopUI()
     {
-        bool canBuy1 = (SingletonPersistant<GlobalData>.Instance.HaveBat == false && !(SingletonPersistant<GlobalData>.Instance.PlayerMoney < SingletonPersistant<GlobalData>.Instance.BaseBallbatPrice));
-        bool canBuy2 = (SingletonPersistant<GlobalData>.Instance.HavePistol == false && !(SingletonPersistant<GlobalData>.Instance.PlayerMoney < SingletonPersistant<GlobalData>.Instance.PistolPrice));
-        bool canBuy3 = (SingletonPersistant<GlobalData>.Instance.HaveRifle == false && !(SingletonPersistant<GlobalData>.Instance.PlayerMoney < SingletonPersistant<GlobalData>.Instance.RiflePrice));
-        bool canBuy4 = (SingletonPersistant<GlobalData>.Instance.HaveShotgun == false && !(SingletonPersistant<GlobalData>.Instance.PlayerMoney < SingletonPersistant<GlobalData>.Instance.ShotgunPrice));
-        bool canBuy5 = (SingletonPersistant<GlobalData>.Instance.HaveSniper == false && !(SingletonPersistant<GlobalData>.Instance.PlayerMoney < SingletonPersistant<GlobalData>.Instance.SniperPrice));
-        bool canBuy6 = (SingletonPersistant<GlobalData>.Instance.HaveShield == false && !(SingletonPersistant<GlobalData>.Instance.PlayerMoney < SingletonPersistant<GlobalData>.Instance.ShieldPistolPrice));
+        bool canBuyBat = (SingletonPersistant<GlobalData>.Instance.HaveBat == false && !(SingletonPersistant<GlobalData>.Instance.PlayerMoney < SingletonPersistant<GlobalData>.Instance.BaseBallbatPrice));
+        bool canBuyPistol = (SingletonPersistant<GlobalData>.Instance.HavePistol == false && !(SingletonPersistant<GlobalData>.Instance.PlayerMoney < SingletonPersistant<GlobalData>.Instance.PistolPrice));
+        bool canBuyRifle = (SingletonPersistant<GlobalData>.Instance.HaveRifle == false && !(SingletonPersistant<GlobalData>.Instance.PlayerMoney < SingletonPersistant<GlobalData>.Instance.RiflePrice));
+        bool canBuyShotgun = (SingletonPersistant<GlobalData>.Instance.HaveShotgun == false && !(SingletonPersistant<GlobalData>.Instance.PlayerMoney < SingletonPersistant<GlobalData>.Instance.ShotgunPrice));
+        bool canBuySniper = (SingletonPersistant<GlobalData>.Instance.HaveSniper == false && !(SingletonPersistant<GlobalData>.Instance.PlayerMoney < SingletonPersistant<GlobalData>.Instance.SniperPrice));
+        bool canBuyShield = (SingletonPersistant<GlobalData>.Instance.HaveShield == false && !(SingletonPersistant<GlobalData>.Instance.PlayerMoney < SingletonPersistant<GlobalData>.Instance.ShieldPistolPrice));
 
-        BuyBaseballBatButton.interactable = canBuy1;
+        BuyBaseballBatButton.interactable = canBuyBat;
         BuyBaseballBatButton.GetComponentInChildren<Text>().text = SingletonPersistant<GlobalData>.Instance.HaveBat ? "EQUIPPED" : "BUY";
         // An owned weapon keeps the "can buy" colour and reads "EQUIPPED" even though its button
         // is disabled. Only weapons that are both unowned and unaffordable get the other colour.
-        BuyBaseballBatButton.GetComponentInChildren<Image>().color = canBuy1 || SingletonPersistant<GlobalData>.Instance.HaveBat ? canBuyButtonColor : cantBuyButtonColor;
+        BuyBaseballBatButton.GetComponentInChildren<Image>().color = canBuyBat || SingletonPersistant<GlobalData>.Instance.HaveBat ? canBuyButtonColor : cantBuyButtonColor;
 
-        BuyPistolButton.interactable = canBuy2;
+        BuyPistolButton.interactable = canBuyPistol;
         BuyPistolButton.GetComponentInChildren<Text>().text = SingletonPersistant<GlobalData>.Instance.HavePistol ? "EQUIPPED" : "BUY";
-        BuyPistolButton.GetComponentInChildren<Image>().color = canBuy2 || SingletonPersistant<GlobalData>.Instance.HavePistol ? canBuyButtonColor : cantBuyButtonColor;
+        BuyPistolButton.GetComponentInChildren<Image>().color = canBuyPistol || SingletonPersistant<GlobalData>.Instance.HavePistol ? canBuyButtonColor : cantBuyButtonColor;
 
-        BuyRifleButton.interactable = canBuy3;
+        BuyRifleButton.interactable = canBuyRifle;
         BuyRifleButton.GetComponentInChildren<Text>().text = SingletonPersistant<GlobalData>.Instance.HaveRifle ? "EQUIPPED" : "BUY";
-        BuyRifleButton.GetComponentInChildren<Image>().color = canBuy3 || SingletonPersistant<GlobalData>.Instance.HaveRifle ? canBuyButtonColor : cantBuyButtonColor;
+        BuyRifleButton.GetComponentInChildren<Image>().color = canBuyRifle || SingletonPersistant<GlobalData>.Instance.HaveRifle ? canBuyButtonColor : cantBuyButtonColor;
 
-        BuyShotgunButton.interactable = canBuy4;
+        BuyShotgunButton.interactable = canBuyShotgun;
         BuyShotgunButton.GetComponentInChildren<Text>().text = SingletonPersistant<GlobalData>.Instance.HaveShotgun ? "EQUIPPED" : "BUY";
-        BuyShotgunButton.GetComponentInChildren<Image>().color = canBuy4 || SingletonPersistant<GlobalData>.Instance.HaveShotgun ? canBuyButtonColor : cantBuyButtonColor;
+        BuyShotgunButton.GetComponentInChildren<Image>().color = canBuyShotgun || SingletonPersistant<GlobalData>.Instance.HaveShotgun ? canBuyButtonColor : cantBuyButtonColor;
 
-        BuySniperButton.interactable = canBuy5;
+        BuySniperButton.interactable = canBuySniper;
         BuySniperButton.GetComponentInChildren<Text>().text = SingletonPersistant<GlobalData>.Instance.HaveSniper ? "EQUIPPED" : "BUY";
-        BuySniperButton.GetComponentInChildren<Image>().color = canBuy5 || SingletonPersistant<GlobalData>.Instance.HaveSniper ? canBuyButtonColor : cantBuyButtonColor;
+        BuySniperButton.GetComponentInChildren<Image>().color = canBuySniper || SingletonPersistant<GlobalData>.Instance.HaveSniper ? canBuyButtonColor : cantBuyButtonColor;
 
-        BuyShieldButton.interactable = canBuy6;
+        BuyShieldButton.interactable = canBuyShield;
         BuyShieldButton.GetComponentInChildren<Text>().text = SingletonPersistant<GlobalData>.Instance.HaveShield ? "EQUIPPED" : "BUY";
-        BuyShieldButton.GetComponentInChildren<Image>().color = canBuy6 || SingletonPersistant<GlobalData>.Instance.HaveShield ? canBuyButtonColor : cantBuyButtonColor;
+        BuyShieldButton.GetComponentInChildren<Image>().color = canBuyShield || SingletonPersistant<GlobalData>.Instance.HaveShield ? canBuyButtonColor : cantBuyButtonColor;
     }
 
     /// <summary>
