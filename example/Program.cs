@@ -175,7 +175,6 @@ public static class Scenes
 
         var player = Make("Player");
         var spine = Make("Spine", Make("Hips", player));
-        Make("Head", spine);
         Make("LeftHand", spine);
         Make("RightHand", spine);
         player.AddComponent<Animator>();

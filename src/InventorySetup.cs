@@ -30,21 +30,18 @@ public class InventorySetup : MonoBehaviour
         // the scene root.
         Transform rh = playerAnimator.GetBoneTransform(HumanBodyBones.RightHand);
         Transform lh = playerAnimator.GetBoneTransform(HumanBodyBones.LeftHand);
-        Transform spine = playerAnimator.GetBoneTransform(HumanBodyBones.Spine);
-        Transform hips = playerAnimator.GetBoneTransform(HumanBodyBones.Hips);
-        Transform head = playerAnimator.GetBoneTransform(HumanBodyBones.Head);
 
-        List<int> acquiredWeaponsIndices = new List<int>();
+        List<int> acquiredWeaponFlags = new List<int>();
         // Slot 0 is always owned, so the player always has weapons[0].
-        acquiredWeaponsIndices.Insert(0, 1);
+        acquiredWeaponFlags.Insert(0, 1);
         // Flag order must match the order of weaponsData.weapons: pistol, rifle, shotgun, sniper,
         // shield, bat.
-        acquiredWeaponsIndices.Insert(1, SingletonPersistant<GlobalData>.Instance.HavePistol == true ? 1 : 0);
-        acquiredWeaponsIndices.Insert(2, SingletonPersistant<GlobalData>.Instance.HaveRifle == true ? 1 : 0);
-        acquiredWeaponsIndices.Insert(3, SingletonPersistant<GlobalData>.Instance.HaveShotgun == true ? 1 : 0);
-        acquiredWeaponsIndices.Insert(4, SingletonPersistant<GlobalData>.Instance.HaveSniper == true ? 1 : 0);
-        acquiredWeaponsIndices.Insert(5, SingletonPersistant<GlobalData>.Instance.HaveShield == true ? 1 : 0);
-        acquiredWeaponsIndices.Insert(6, SingletonPersistant<GlobalData>.Instance.HaveBat == true ? 1 : 0);
+        acquiredWeaponFlags.Insert(1, SingletonPersistant<GlobalData>.Instance.HavePistol == true ? 1 : 0);
+        acquiredWeaponFlags.Insert(2, SingletonPersistant<GlobalData>.Instance.HaveRifle == true ? 1 : 0);
+        acquiredWeaponFlags.Insert(3, SingletonPersistant<GlobalData>.Instance.HaveShotgun == true ? 1 : 0);
+        acquiredWeaponFlags.Insert(4, SingletonPersistant<GlobalData>.Instance.HaveSniper == true ? 1 : 0);
+        acquiredWeaponFlags.Insert(5, SingletonPersistant<GlobalData>.Instance.HaveShield == true ? 1 : 0);
+        acquiredWeaponFlags.Insert(6, SingletonPersistant<GlobalData>.Instance.HaveBat == true ? 1 : 0);
 
         IC_WeaponDescription[] allWeapons = weaponsData.weapons;
 
@@ -53,9 +50,9 @@ public class InventorySetup : MonoBehaviour
         // Example: owning only the rifle and the bat gives flags 1,0,1,0,0,0,1, so the inventory
         // is weapons[0], weapons[2] and weapons[6]. The weapons array must reach the highest owned
         // index.
-        for (int i = 0; i < acquiredWeaponsIndices.Count; i++)
+        for (int i = 0; i < acquiredWeaponFlags.Count; i++)
         {
-            if(acquiredWeaponsIndices[i] != 0)
+            if(acquiredWeaponFlags[i] != 0)
             {
                 IC_WeaponDescription wd = allWeapons[i];
                 // Fields not copied below keep their WeaponDescription defaults.
@@ -65,7 +62,7 @@ public class InventorySetup : MonoBehaviour
 
                 GameObject leftInst=wd. LeftItem;
 
-                GameObject leftholster=wd.LeftHolster;
+                GameObject leftHolster=wd.LeftHolster;
 
                 GameObject rightHolster=wd.RightHolster;
 
@@ -88,10 +85,10 @@ public class InventorySetup : MonoBehaviour
                     rightHolster = Instantiate(rightHolster, playerAnimator.GetBoneTransform(wd.RightHolsterParentBone));
                     newWeapon.RightHolster = rightHolster;
                 }
-                if(leftholster)
+                if(leftHolster)
                 {
-                    leftholster = Instantiate(leftholster, playerAnimator.GetBoneTransform(wd.LeftHolsterParentBone));
-                    newWeapon.LeftHolster = leftholster;
+                    leftHolster = Instantiate(leftHolster, playerAnimator.GetBoneTransform(wd.LeftHolsterParentBone));
+                    newWeapon.LeftHolster = leftHolster;
                 }
                 if(shield)
                 {

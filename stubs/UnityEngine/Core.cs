@@ -98,7 +98,7 @@ namespace UnityEngine
         }
     }
 
-    public enum HumanBodyBones { Hips, Spine, Head, LeftHand, RightHand }
+    public enum HumanBodyBones { Hips, LeftHand, RightHand }
 
     /// <summary>A plain rig: a bone is the descendant transform named after it.</summary>
     public class Animator : Behaviour
