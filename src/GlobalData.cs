@@ -39,7 +39,7 @@ public class GlobalData : SingletonPersistant<GlobalData>
     public bool HaveBat
     {
         // A missing key reads as 0, so nothing is owned on a fresh install.
-        get { return PlayerPrefs.GetInt("BB", 0) == 0 ? false : true; }
+        get { return PlayerPrefs.GetInt("BB", 0) != 0; }
         set
         {
             if (value)
@@ -54,7 +54,7 @@ public class GlobalData : SingletonPersistant<GlobalData>
     }
     public bool HavePistol
     {
-        get { return PlayerPrefs.GetInt("PI", 0) == 0 ? false : true; }
+        get { return PlayerPrefs.GetInt("PI", 0) != 0; }
         set
         {
             if (value)
@@ -69,7 +69,7 @@ public class GlobalData : SingletonPersistant<GlobalData>
     }
     public bool HaveRifle
     {
-        get { return PlayerPrefs.GetInt("RI", 0) == 0 ? false : true; }
+        get { return PlayerPrefs.GetInt("RI", 0) != 0; }
         set
         {
             if (value)
@@ -84,7 +84,7 @@ public class GlobalData : SingletonPersistant<GlobalData>
     }
     public bool HaveShotgun
     {
-        get { return PlayerPrefs.GetInt("SH", 0) == 0 ? false : true; }
+        get { return PlayerPrefs.GetInt("SH", 0) != 0; }
         set
         {
             if (value)
@@ -99,7 +99,7 @@ public class GlobalData : SingletonPersistant<GlobalData>
     }
     public bool HaveSniper
     {
-        get { return PlayerPrefs.GetInt("SN", 0) == 0 ? false : true; }
+        get { return PlayerPrefs.GetInt("SN", 0) != 0; }
         set
         {
             if (value)
@@ -115,7 +115,7 @@ public class GlobalData : SingletonPersistant<GlobalData>
 
     public bool HaveShield
     {
-        get { return PlayerPrefs.GetInt("PS", 0) == 0 ? false : true; }
+        get { return PlayerPrefs.GetInt("PS", 0) != 0; }
         set
         {
             if (value)
