@@ -7,8 +7,7 @@ public static class CameraUtils
         Vector3 screenPos = camera.WorldToViewportPoint(position);
         // Viewport coordinates run from 0 to 1 across the screen; z > 0 means in front of the
         // camera. The edges themselves count as off screen.
-        bool isOnScreen = screenPos.z > 0 && screenPos.x > 0 && screenPos.x < 1 && screenPos.y > 0 && screenPos.y < 1;
-        return isOnScreen;
+        return screenPos.z > 0 && screenPos.x > 0 && screenPos.x < 1 && screenPos.y > 0 && screenPos.y < 1;
     }
 
 }

@@ -1,4 +1,3 @@
-using EvraTix.CoverShooter;
 using UnityEngine;
 namespace EvraTix.CoverShooter
 {
