@@ -104,8 +104,8 @@ namespace EvraTix.Common
         /// </summary>
         public void LoadNextSceneInBuild(bool async = false, LoadSceneMode loadSceneMode = LoadSceneMode.Single)
         {
-            // Checked here as well as in LoadScene and LoadSceneAsync, so an unavailable scene
-            // logs the error twice.
+            // Checked here before NextSceneIndex is handed to LoadScene or LoadSceneAsync, which
+            // check it again.
             if (!Application.CanStreamedLevelBeLoaded(NextSceneIndex))
             {
                 Debug.LogError("SceneLoadingManager: Scene not available at buildIndex " + NextSceneIndex);
