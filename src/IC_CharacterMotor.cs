@@ -10,7 +10,7 @@ public class IC_CharacterMotor : CharacterMotor
     void Start()
     {
     }
-    public void AutoIkSetup(Animator _animator)
+    public void AutoIkSetup(Animator animator)
     {
     }
 
