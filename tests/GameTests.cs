@@ -15,7 +15,7 @@ using Xunit;
 // The engine's state is static: one test at a time, each from a reset engine.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job of the game, played through the example's scenes as the engine would join them.</summary>
+/// <summary>Each part of the game, played through the example's scenes as the engine would join them.</summary>
 public class GameTests
 {
     public GameTests()
